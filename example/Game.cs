@@ -26,6 +26,7 @@ public static class Game {
 	
 	/// <summary>Runs until the named scene has loaded, at most ten seconds.</summary>
 	public static bool RunUntilLoaded (string scene) {
+		Application.loadedLevelName=null;
 		for(float t=0;t<10 && Application.loadedLevelName!=scene;t+=step){
 			Engine.Frame(step);
 		}

@@ -11,7 +11,7 @@ namespace UnityEngine {
 	public class HideInInspector : Attribute {}
 
 	public class Object {
-		public string name;
+		public virtual string name { get; set; }
 		
 		internal bool destroyed;
 		
@@ -97,7 +97,7 @@ namespace UnityEngine {
 		public string tag="Untagged";
 		public int layer;
 		
-		internal bool activeSelf=true;
+		public bool activeSelf { get; internal set; }=true;
 		internal readonly List<Component> components=new List<Component>();
 		
 		public Transform transform { get; }
@@ -155,6 +155,7 @@ namespace UnityEngine {
 
 	public class Component : Object {
 		public GameObject gameObject { get; internal set; }
+		public override string name { get { return gameObject.name; } set { gameObject.name=value; } }
 		
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } }

@@ -2,7 +2,6 @@
 // and ray casts. Nothing is drawn, played or simulated; what was asked for is recorded.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine {
 

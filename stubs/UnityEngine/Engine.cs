@@ -82,7 +82,7 @@ namespace UnityEngine {
 	}
 
 	public enum KeyCode { Escape }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved }
 
 	public struct Touch {
 		public TouchPhase phase;

@@ -252,8 +252,6 @@ namespace UnityEngine {
 			}
 		}
 		
-		public int childCount { get { return children.Count; } }
-		
 		public Transform GetChild (int index) { return children[index]; }
 		
 		public Transform Find (string name) { return children.FirstOrDefault(c => c.gameObject.name==name); }

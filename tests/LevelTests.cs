@@ -167,9 +167,10 @@ public class LevelTests {
 		Game.Shoot(RisenBull().transform.position);
 		
 		Miss();
-		Heart third=Object.FindObjectsOfType<Heart>().Single(h => h.index==3);
-		Assert.Equal("emptyHeart",third.renderer.material.name);
-		Assert.False(third.effect.activeSelf);
+		Heart[] hearts=Object.FindObjectsOfType<Heart>().OrderBy(h => h.index).ToArray();
+		Assert.Equal("fullHeart",hearts[1].renderer.material.name);
+		Assert.Equal("emptyHeart",hearts[2].renderer.material.name);
+		Assert.False(hearts[2].effect.activeSelf);
 		Miss();
 		Miss();
 		Game.Run(Game.step);
@@ -190,10 +191,12 @@ public class LevelTests {
 			_PlayerStats.hasPlayed[0], _PlayerStats.highScore[0] });
 		Assert.Equal(SpawnTargets.timePlayed,_PlayerStats.timePlayed);
 		
-		// A second round, no hit: no record, and accuracy comes from the running totals.
+		// A second round that ties the best is no record, and accuracy comes from the running totals.
 		Game.ClickButton("INTENTAR");
 		Assert.True(Game.RunUntilLoaded("Level01"));
-		Game.Run(1.5f);
+		Game.Shoot(RisenBull().transform.position);
+		Game.Run(1);
+		Game.Shoot(Game.Find("Foliage").transform.position);
 		Miss();
 		Miss();
 		Miss();
@@ -201,7 +204,7 @@ public class LevelTests {
 		Assert.Contains("Juega otra vez para batir tu record",Game.Labels());
 		Assert.Equal(50,_PlayerStats.highScore[0]);
 		Assert.Equal(2,_PlayerStats.gamesPlayed);
-		Assert.Equal(100f/7,_PlayerStats.accuracy,3);
+		Assert.Equal(200f/9,_PlayerStats.accuracy,3);
 		Game.ClickButton("OK");
 		Assert.True(Game.RunUntilLoaded("LevelSelect"));
 	}

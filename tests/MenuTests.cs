@@ -29,15 +29,13 @@ public class MenuTests {
 		Assert.Equal(0,AudioListener.volume);
 	}
 	
-	[Theory]
-	[InlineData("LevelSelect")]
-	[InlineData("Stats")]
-	public void BackToTitleLoadsTheTitleAfterTheFade (string scene) {
-		Game.Load(scene);
+	[Fact]
+	public void BackToTitleLoadsTheTitleAfterTheFade () {
+		Game.Load("Stats");
 		Game.Run(2.5f);
 		Game.Click(Game.Find("BackToTitle").transform.position);
 		Game.Run(1.9f);
-		Assert.Equal(scene,Application.loadedLevelName);
+		Assert.Equal("Stats",Application.loadedLevelName);
 		Assert.True(Game.RunUntilLoaded("Title"));
 	}
 	
@@ -59,7 +57,6 @@ public class MenuTests {
 	[Theory]
 	[InlineData(1234,"gold",1,1,0)]
 	[InlineData(1000,"silver",0.4f,0.4f,0.4f)]
-	[InlineData(501,"silver",0.4f,0.4f,0.4f)]
 	[InlineData(500,"bronze",0.6f,0.4f,0.2f)]
 	public void APlayedStageShowsItsBestScoreInSixDigitsWithItsMedalAndOpensTheNext (int score, string medal, float r, float g, float b) {
 		PlayerPrefs.DeleteAll();

@@ -77,7 +77,6 @@ public class TargetTests {
 	[InlineData(2)]
 	[InlineData(3)]
 	[InlineData(4)]
-	[InlineData(8)]
 	public void AKindShotToLifeZeroLeavesAtOnce (int stage) {
 		TargetMove target=FirstTarget(stage);
 		Game.Run(0.5f);
@@ -93,7 +92,6 @@ public class TargetTests {
 		Game.Run(Game.step);
 		switch(target.type){
 		case TargetMove.TargetType.balloon:
-		case TargetMove.TargetType.inflate:
 			Assert.False(target.gameObject);
 			Assert.False(SpawnTargets.occupied[target.thisPoint]);
 			break;

@@ -45,6 +45,8 @@ public static class Scenes {
 			BackToTitle();
 		} else if(scene.StartsWith("Level")){
 			Level();
+		} else {
+			return;
 		}
 		Fade();
 	}

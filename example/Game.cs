@@ -66,13 +66,7 @@ public static class Game {
 		Ray ray=Camera.main.ScreenPointToRay(screen);
 		foreach(ArrowSpin arrow in Object.FindObjectsOfType<ArrowSpin>().Except(before).ToArray()){
 			Engine.Frame(step);
-			var hits=new List<RaycastHit>();
-			foreach(Collider c in Object.FindObjectsOfType<Collider>()){
-				if(c.enabled && c.gameObject.layer!=10 && c.gameObject!=arrow.gameObject && c.Raycast(ray,out RaycastHit h,1000)){
-					hits.Add(h);
-				}
-			}
-			foreach(RaycastHit h in hits.OrderBy(h => h.distance)){
+			foreach(RaycastHit h in Physics.RaycastAll(ray,1000,~(1<<10)).Where(h => h.collider.gameObject!=arrow.gameObject)){
 				Collider own=arrow ? arrow.collider : null;
 				if(!own || !own.enabled){
 					break;

@@ -2,6 +2,7 @@
 // and ray casts. Nothing is drawn, played or simulated; what was asked for is recorded.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine {
 
@@ -85,16 +86,20 @@ namespace UnityEngine {
 	public static class Physics {
 		/// <summary>The nearest enabled collider of an active object on the mask's layers.</summary>
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) {
-			hitInfo=new RaycastHit();
-			bool found=false;
+			RaycastHit[] hits=RaycastAll(ray,maxDistance,layerMask);
+			hitInfo=hits.Length>0 ? hits[0] : new RaycastHit();
+			return hits.Length>0;
+		}
+		
+		/// <summary>Every enabled collider of an active object on the mask's layers, nearest first.</summary>
+		public static RaycastHit[] RaycastAll (Ray ray, float maxDistance, int layerMask) {
+			var hits=new List<RaycastHit>();
 			foreach(Collider c in Object.FindObjectsOfType<Collider>()){
-				if(c.enabled && c.gameObject.activeInHierarchy && (layerMask & (1<<c.gameObject.layer))!=0
-				   && c.Raycast(ray,out RaycastHit h,maxDistance) && (!found || h.distance<hitInfo.distance)){
-					hitInfo=h;
-					found=true;
+				if(c.enabled && c.gameObject.activeInHierarchy && (layerMask & (1<<c.gameObject.layer))!=0 && c.Raycast(ray,out RaycastHit h,maxDistance)){
+					hits.Add(h);
 				}
 			}
-			return found;
+			return hits.OrderBy(h => h.distance).ToArray();
 		}
 	}
 

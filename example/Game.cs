@@ -54,6 +54,9 @@ public static class Game {
 	
 	public static List<string> Labels () { return GUI.drawn.Select(d => d.text).ToList(); }
 	
+	/// <summary>The floating messages of the arrows' contacts still on screen.</summary>
+	public static string[] Messages () { return Object.FindObjectsOfType<ArrowMessage>().Select(m => m.message).ToArray(); }
+	
 	/// <summary>
 	/// Clicks at a screen point and, for each arrow that leaves, hands over the contacts along the
 	/// ray from the camera through the click, beyond the grid, nearest first, one frame apart, until

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -34,7 +33,7 @@ public static class Program {
 		foreach(Vector3 miss in misses){
 			Game.Run(1);
 			Game.Shoot(miss);
-			Console.WriteLine("  miss: "+string.Join(", ",Messages())+", lives "+SpawnTargets.lives);
+			Console.WriteLine("  miss: "+string.Join(", ",Game.Messages())+", lives "+SpawnTargets.lives);
 		}
 		Game.Run(10);
 		Print("the results, then a click on OK");
@@ -55,10 +54,6 @@ public static class Program {
 		Input.PressKey(KeyCode.Escape);
 		Engine.Frame(Game.step);
 		Console.WriteLine("the back key on Android: "+(Application.quitCalled ? "quits" : "does nothing"));
-	}
-	
-	static string[] Messages () {
-		return UnityEngine.Object.FindObjectsOfType<ArrowMessage>().Select(m => m.message).ToArray();
 	}
 	
 	static void Loaded (bool loaded) {

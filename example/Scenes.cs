@@ -79,8 +79,14 @@ public static class Scenes {
 		main.menuSound=Clip("menu");
 		
 		// Spawn heights suit the kind: stills and frogs rise from below, apples fall, sacks come down.
-		float y=kind==TargetMove.TargetType.still ? -1 : kind==TargetMove.TargetType.frog ? -0.5f
-			: kind==TargetMove.TargetType.apple ? 3 : kind==TargetMove.TargetType.sack ? 8 : kind==TargetMove.TargetType.fish ? 0.5f : 0;
+		float y=kind switch {
+			TargetMove.TargetType.still => -1,
+			TargetMove.TargetType.frog => -0.5f,
+			TargetMove.TargetType.fish => 0.5f,
+			TargetMove.TargetType.apple => 3,
+			TargetMove.TargetType.sack => 8,
+			_ => 0,
+		};
 		for(int i=0;i<3;i++){
 			new GameObject("SpawnPoint"){ tag="SpawnPoint" }.transform.position=new Vector3(-3+3*i,y,5);
 		}

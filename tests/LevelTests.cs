@@ -20,7 +20,6 @@ public class LevelTests {
 	}
 	
 	static ArrowSpin[] Arrows () { return Object.FindObjectsOfType<ArrowSpin>(); }
-	static string[] Messages () { return Object.FindObjectsOfType<ArrowMessage>().Select(m => m.message).ToArray(); }
 	
 	[Fact]
 	public void AClickOrNewTouchOnTheGridFiresOneArrowUnlessReloadingOrOffTheGrid () {
@@ -67,7 +66,7 @@ public class LevelTests {
 		Assert.Equal(1,SpawnTargets.kills);
 		Assert.Equal(1,SpawnTargets.bull);
 		Assert.Equal(1.2f,SpawnTargets.gameSpeed,3);
-		Assert.Equal(new[]{ "Bull's Eye!" },Messages());
+		Assert.Equal(new[]{ "Bull's Eye!" },Game.Messages());
 		Assert.Equal(bull.transform.parent,Arrows()[0].transform.parent);
 		
 		Game.Run(1);
@@ -76,7 +75,7 @@ public class LevelTests {
 		Assert.Equal(2,SpawnTargets.hits);
 		Assert.Equal(1,SpawnTargets.kills);
 		Assert.Equal(1,SpawnTargets.chain);
-		Assert.Contains("Hit!",Messages());
+		Assert.Contains("Hit!",Game.Messages());
 	}
 	
 	[Theory]
@@ -90,7 +89,7 @@ public class LevelTests {
 		Game.Shoot(new Vector3(x,y,z));
 		Assert.Equal(2,SpawnTargets.lives);
 		Assert.Equal(0,SpawnTargets.chain);
-		Assert.Equal(new[]{ "Missed!" },Messages());
+		Assert.Equal(new[]{ "Missed!" },Game.Messages());
 	}
 	
 	[Fact]
@@ -144,7 +143,7 @@ public class LevelTests {
 		Assert.True(later.rect.y<first.rect.y);
 		Assert.True(later.color.a<first.color.a);
 		Game.Run(0.6f);
-		Assert.Empty(Messages());
+		Assert.Empty(Game.Messages());
 	}
 	
 	static void Miss () {

@@ -22,7 +22,7 @@ public class SceneryTests {
 		Game.Load("Stats");
 		Game.Run(2.5f);
 		Assert.Equal(new[]{ "ESTADISTICAS", "Partidas Jugadas", "Dianas Acertadas", "Centro Diana", "Encadenados", "3", "12", "4", "5",
-			"Tiros", "Fallados", "Precision", "Tiempo jugado", "30", "20", "66%", "125s", "IR AL MENU" },Game.Labels());
+			"Tiros", "Fallados", "Precision", "Tiempo jugado", "30", "10", "66%", "125s", "IR AL MENU" },Game.Labels());
 	}
 	
 	[Fact]

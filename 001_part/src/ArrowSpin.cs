@@ -227,7 +227,7 @@ public class ArrowSpin : MonoBehaviour {
 	}
 	
 	void Stick (Transform stickTo) {
-		if(_PlayerStats.levelPlaying==5){
+		if(_PlayerStats.levelPlaying==5 && !removedShadow){
 			Destroy(myShadow.gameObject);
 			removedShadow=true;
 		}

@@ -65,6 +65,10 @@ public class LevelSelectQuad : MonoBehaviour {
 	}
 	
 	void OnMouseDown () {
+		// Clicks during a scene load are ignored, so another stage can't change the destination.
+		if(LoadNextScene.loading){
+			return;
+		}
 		_PlayerStats.levelPlaying=thisStage;
 		LoadNextScene.Load(thisScene);
 		// Turned off so a second tap can't restart the load.

@@ -35,7 +35,7 @@ public class StatsScreen : MonoBehaviour {
 		GUI.Label(new Rect(250, 220, 200, 40), "Tiempo jugado", leftGUI);
 		
 		GUI.Label(new Rect(260, 70, 200, 40), _PlayerStats.shotsFired.ToString(), rightGUI);
-		GUI.Label(new Rect(260, 120, 200, 40), _PlayerStats.shotsHit.ToString(), rightGUI);
+		GUI.Label(new Rect(260, 120, 200, 40), (_PlayerStats.shotsFired-_PlayerStats.shotsHit).ToString(), rightGUI);
 		// Accuracy and time are truncated, not rounded: 99.9 shows as 99%.
 		GUI.Label(new Rect(260, 170, 200, 40), ((int)_PlayerStats.accuracy).ToString() + "%", rightGUI);
 		GUI.Label(new Rect(260, 220, 200, 40), ((int)_PlayerStats.timePlayed).ToString() + "s", rightGUI);

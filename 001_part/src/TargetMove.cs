@@ -88,9 +88,8 @@ public class TargetMove : MonoBehaviour {
 		
 		case TargetType.frog:
 			
-			// Adds startPos.y to the current position, so the jump height depends on the spawn
-			// height: from y=0.5 the target is 2.0 higher.
-			targetPosition = myTransform.position + new Vector3(0, startPos.y + 1.5f, -1.5f);
+			// The jump rises 1.5 above the spawn height, whatever that height is.
+			targetPosition = myTransform.position + new Vector3(0, 1.5f, -1.5f);
 			
 			model = myTransform.Find("Frog").gameObject;
 			model.animation.Play("Jump");

@@ -89,7 +89,7 @@ public class TargetMove : MonoBehaviour {
 		case TargetType.frog:
 			
 			// The jump rises 1.5 above the spawn height, whatever that height is.
-			targetPosition = myTransform.position + new Vector3(0, 1.5f, -1.5f);
+			targetPosition = startPos + new Vector3(0, 1.5f, -1.5f);
 			
 			model = myTransform.Find("Frog").gameObject;
 			model.animation.Play("Jump");

@@ -145,12 +145,12 @@ public class ArrowSpin : MonoBehaviour {
 			break;
 		case "Bull":
 			// Bull and Target colliders sit two levels below the object holding TargetMove.
-			Damage(col.transform.parent.transform.parent,false);
+			Damage(col.transform.parent.parent,false);
 			SpawnTargets.bull++;
 			CreateMessage("Bull's Eye!");
 			break;
 		case "Target":
-			Damage(col.transform.parent.transform.parent,false);
+			Damage(col.transform.parent.parent,false);
 			CreateMessage("Hit!");
 			break;
 		}
@@ -176,7 +176,7 @@ public class ArrowSpin : MonoBehaviour {
 		}
 		
 		if(!noPenalty){
-			Stick(col.transform.parent.transform);
+			Stick(col.transform.parent);
 		}
 	}
 
@@ -192,7 +192,7 @@ public class ArrowSpin : MonoBehaviour {
 	void Damage (Transform hit, bool oneHitKill=false) {
 		targetScript=(TargetMove)hit.GetComponent("TargetMove");
 		if(!targetScript){
-			targetScript=(TargetMove)hit.parent.transform.parent.GetComponent("TargetMove");
+			targetScript=(TargetMove)hit.parent.parent.GetComponent("TargetMove");
 		}
 
 		if(targetScript.life<=0){

@@ -12,7 +12,7 @@ public class LevelSelect : MonoBehaviour {
 	
 	void Update () {
 		if(LoadNextScene.textAlpha<=0.25f && LoadNextScene.loading){
-			Destroy(music.gameObject);
+			Destroy(music);
 		}
 	}
 	

@@ -29,7 +29,7 @@ public class LevelSelectQuad : MonoBehaviour {
 		thisScene=gameObject.name;
 		// Characters 5–6 of the object name give the stage number, so "03" there gives index 2.
 		// The name is also the scene to load.
-		thisStage=(int)int.Parse(thisScene.Substring(5,2))-1;
+		thisStage=int.Parse(thisScene.Substring(5,2))-1;
 		myPosition=Camera.main.WorldToScreenPoint(myTransform.position);
 		showScore=_PlayerStats.highScore[thisStage].ToString();
 		// Pads to six digits, so 450 shows as 000450. Longer scores are left as they are.

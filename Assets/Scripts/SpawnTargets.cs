@@ -254,7 +254,7 @@ public class SpawnTargets : MonoBehaviour {
 		}
 		if (_PlayerStats.levelPlaying != 3)
 		newButt.transform.parent = newTarget.transform;
-		else newButt.transform.parent = newTarget.transform.Find ("Frog").transform.Find ("FrogBody").transform;
+		else newButt.transform.parent = newTarget.transform.Find ("Frog").Find ("FrogBody");
 	}
 	
 	void CreateBase () {

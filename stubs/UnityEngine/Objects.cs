@@ -118,7 +118,6 @@ namespace UnityEngine {
 			return this;
 		}
 		
-		public GameObject gameObject { get { return this; } }
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent==null || transform.parent.gameObject.activeInHierarchy); } }
 		
 		public void SetActive (bool value) { activeSelf=value; }
